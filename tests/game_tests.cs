@@ -215,7 +215,8 @@ public class game_tests {
 	[Fact]
 	public void traffic_drives_signals_brakes_and_leaves () {
 		play ();
-		bool signalled = false, top = false;
+		bool signalled = false;
+		int top = 0;
 		until (() => {
 			foreach (run r in traffic) {
 				bool right = r.right_indecator.GetComponent<Light> ().enabled, left = r.left_indecator.GetComponent<Light> ().enabled;
@@ -224,9 +225,10 @@ public class game_tests {
 					signalled = true;
 				}
 				Assert.True (r.currentspeed <= 81);
-				top |= r.currentspeed >= 80;
+				if (r.currentspeed >= 80)
+					top++;
 			}
-			return signalled && top;
+			return signalled && top > 60;
 		});
 		run car = traffic.Last ();
 		until (() => car.currentspeed > 10);
@@ -361,6 +363,9 @@ public class game_tests {
 		float bar = NosTankHud.barDisplay;
 		tap ("restart");
 		Assert.Equal (bar, NosTankHud.barDisplay);
+		Host.finger = true;
+		frames (30);
+		Host.finger = false;
 		crash_to_finish ();
 		bar = NosTankHud.barDisplay;
 		Host.back = true;
