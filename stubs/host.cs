@@ -288,10 +288,11 @@ namespace UnityEngine
 		public static void LoadLevel (int index) => Host.pending = index;
 		public static void LoadLevel (string name)
 		{
-			if (Host.Index (name) < 0)
+			int index = Host.Index (name);
+			if (index < 0)
 				Debug.Log ("Level '" + name + "' is not in the build");
 			else
-				Host.pending = Host.Index (name);
+				Host.pending = index;
 		}
 	}
 
