@@ -117,7 +117,8 @@ public class NosTankHud : MonoBehaviour
 		
 		// Eases toward -0.1 rather than 0, so alpha actually reaches 0 instead of approaching it
 		// forever.
-		alpha = Mathf.Lerp (alpha, -0.1f,  .5f * Time.deltaTime);
+		if (Event.current.type == EventType.Repaint)
+			alpha = Mathf.Lerp (alpha, -0.1f,  .5f * Time.deltaTime);
 	}
 	
 	

@@ -20,7 +20,8 @@ public class Tork : MonoBehaviour {
 		}
 		//sound
 		if (bg_sound.sound == 1) {
-			Crack_source = gameObject.AddComponent<AudioSource> ();
+			if (Crack_source == null || Crack_source.gameObject != gameObject)
+				Crack_source = gameObject.AddComponent<AudioSource> ();
 			Crack_source.loop = false;
 			Crack_source.clip = Crack_sound;
 			Crack_source.pitch = 1;

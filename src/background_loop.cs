@@ -46,14 +46,14 @@ public class background_loop : MonoBehaviour
 		void OnGUI ()
 		{
 				// While boosting, the camera pulls out toward 7; otherwise it eases back until
-				// below 6.
+				// below 6. Once a frame, at the repaint.
 				if (carcontroll.touch_true && NosTankHud.barDisplay > 0.085f && Tork.stop == false) {
 						GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), speed_bg_tx);
 						//Set Speed View
-						if (follow.distance < 7) {
+						if (follow.distance < 7 && Event.current.type == EventType.Repaint) {
 								follow.distance += Time.deltaTime * 0.5f; 
 						}
-				} else if (follow.distance >= 6) {
+				} else if (follow.distance >= 6 && Event.current.type == EventType.Repaint) {
 						follow.distance -= Time.deltaTime * 0.5f;
 				}
 

@@ -109,9 +109,8 @@ public class carcontroll : MonoBehaviour {
 		wheel_position ();
 		touch_work ();
 		EnginSound();
-        // Distance total grows by speed / 60 / 1000 each frame, independent of frame time, so it
-        // depends on frame rate.
-        finish_menu.trav = finish_menu.trav + currentspeed / 60 / 1000;
+        // Distance total grows by speed * frame time / 1000 each frame.
+        finish_menu.trav = finish_menu.trav + currentspeed * Time.deltaTime / 1000;
 	}
 
 	/// <summary>
@@ -285,10 +284,9 @@ public class carcontroll : MonoBehaviour {
 
 			float speed_arrow;
 
-			float actual_speed = (currentspeed * Time.deltaTime);
+			float actual_speed = (currentspeed / 60);
 
-			// Needle angle; the Lerp factor is speed times frame time, so the angle varies with
-			// frame rate as well as speed.
+			// Needle angle; the Lerp factor is speed / 60, so the angle depends on speed alone.
 			speed_arrow = Mathf.Lerp(0.0f, currentspeed/1.28f, (actual_speed));
 
 			guiVctr2 = new Vector2(Screen.width - Screen.width / 4f / 2f, Screen.height - Screen.width / 5.4f / 2.12f);

@@ -18,8 +18,9 @@ public class fader : MonoBehaviour {
 		}
 		GUI.color = new Color (fadeColor.r, fadeColor.g, fadeColor.b, alpha);
 		GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), fadeTex);
-		// Eases toward 1.1 so alpha reaches 1, where the next scene loads
-		alpha = Mathf.Lerp (alpha, 1.1f, fadeDamp * Time.deltaTime);
+		// Eases toward 1.1, once a frame, so alpha reaches 1, where the next scene loads
+		if (Event.current.type == EventType.Repaint)
+			alpha = Mathf.Lerp (alpha, 1.1f, fadeDamp * Time.deltaTime);
 		if (alpha >= 1) {
 			Application.LoadLevel (fadeScean);
 		}

@@ -65,7 +65,7 @@ public class run : MonoBehaviour {
 		currentspeed = 6 * wheel_rl.radius * wheel_rl.rpm * 60 / 1000;
 		currentspeed = Mathf.Round(currentspeed);
 		
-		if (currentspeed < topspeed) {
+		if (currentspeed < topspeed && wheel_rr.brakeTorque == 0) {
 			wheel_rr.motorTorque = maxtorque;
 			wheel_rl.motorTorque = maxtorque;
 		} else {	

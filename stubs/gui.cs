@@ -25,6 +25,15 @@ namespace UnityEngine
 
 	public enum FontStyle { Normal, Bold }
 
+	public enum EventType { Layout, Repaint }
+
+	// The event OnGUI runs for: the stand-in calls OnGUI once a frame, as its repaint
+	public class Event
+	{
+		public static Event current = new Event ();
+		public EventType type = EventType.Repaint;
+	}
+
 	public class GUIStyleState
 	{
 		public Color textColor;

@@ -263,8 +263,13 @@ public class game_tests {
 	[Fact]
 	public void pause_resume_restart_and_menu () {
 		play ();
+		frames (60);
 		tap ("pause");
 		Assert.Equal (0, Time.timeScale);
+		// the car stands still, and the distance with it
+		float trav = finish_menu.trav;
+		frames (60);
+		Assert.Equal (trav, finish_menu.trav);
 		Assert.True (drew ("pause_bg") && drew ("resume"));
 		Assert.True (Menu.admob.bannerShown);
 		tap ("resume");
