@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Traffic car AI: drives forward below topspeed and, depending on x, changes lane once it is near
-/// the camera.
+/// Traffic car AI: drives forward below topspeed and, depending on lane_change, changes lane once it
+/// is near the camera.
 /// </summary>
 public class run : MonoBehaviour {
 
@@ -25,9 +25,9 @@ public class run : MonoBehaviour {
 	private float right_destenc_value;
 	private float left_destenc_value;
 	private float position;
-	private float position2;
+	private float start_position;
 	private float maxtorque = 50;
-	private int x;
+	private int lane_change;
 	private GameObject cam;
 	
 
@@ -36,8 +36,8 @@ public class run : MonoBehaviour {
 		centerofmass.y = -0.9f;
 		centerofmass.z = 0.5f;
 		rigidbody.centerOfMass = centerofmass;
-		// x is 1, 2 or 3: lane change right, left, or stay in lane.
-		x = Random.Range(1,4);
+		// lane_change is 1, 2 or 3: lane change right, left, or stay in lane.
+		lane_change = Random.Range(1,4);
 		calculation ();
 		
 	}
@@ -73,14 +73,14 @@ public class run : MonoBehaviour {
 			wheel_rl.motorTorque =0;
 		}
 
-		// When the target lane is the start lane, or x is 3, the car only holds course around
-		// position.
-		if (position == position2 || x==3) {
+		// When the target lane is the start lane, or lane_change is 3, the car only holds course
+		// around position.
+		if (position == start_position || lane_change==3) {
 			balenc();
 
 		}
 
-		if (position != position2 && x==1) {
+		if (position != start_position && lane_change==1) {
 
 			// Keeps steering right until the car is within right_destenc_value of the target lane,
 			// then straightens.
@@ -97,7 +97,7 @@ public class run : MonoBehaviour {
 
 		}
 
-		if (position != position2 && x==2) {
+		if (position != start_position && lane_change==2) {
 			
 			if (transform.position.x >( position+ left_destenc_value)) {
 
@@ -126,9 +126,9 @@ public class run : MonoBehaviour {
 
 		if (value < checking ) {
 
-			if (x==1) {
+			if (lane_change==1) {
 					position = 41.5f;
-			}else if(x==2){
+			}else if(lane_change==2){
 					position = 26;
 			}
 
@@ -160,13 +160,13 @@ public class run : MonoBehaviour {
 	void balenc_r_l () {
 		float wantedRotationAngle = 0;
 		float currentRotationAngle =transform.eulerAngles.y;
-		float currentRotationAngle2 =transform.eulerAngles.z;
-		float currentRotationAngle3 =transform.eulerAngles.x;
+		float currentRotationAngleZ =transform.eulerAngles.z;
+		float currentRotationAngleX =transform.eulerAngles.x;
 
 		currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, 1 * Time.deltaTime);
-		currentRotationAngle2 = Mathf.LerpAngle(currentRotationAngle2, wantedRotationAngle, 1 * Time.deltaTime);
-		currentRotationAngle3 = Mathf.LerpAngle(currentRotationAngle3, wantedRotationAngle, 1 * Time.deltaTime);
-		transform.eulerAngles = new Vector3(currentRotationAngle3,currentRotationAngle,currentRotationAngle2);
+		currentRotationAngleZ = Mathf.LerpAngle(currentRotationAngleZ, wantedRotationAngle, 1 * Time.deltaTime);
+		currentRotationAngleX = Mathf.LerpAngle(currentRotationAngleX, wantedRotationAngle, 1 * Time.deltaTime);
+		transform.eulerAngles = new Vector3(currentRotationAngleX,currentRotationAngle,currentRotationAngleZ);
 
 		
 		if (transform.position.x > position) {
@@ -193,7 +193,7 @@ public class run : MonoBehaviour {
 	void calculation() {
 
 		position = other_car_position.transform.position.x;
-		position2 = other_car_position.transform.position.x;
+		start_position = other_car_position.transform.position.x;
 		defarenc_right = GameObject.FindGameObjectWithTag ("leipt_right");
 		defarenc_left = GameObject.FindGameObjectWithTag ("leipt_left");
 		cam = GameObject.Find ("Camera");
