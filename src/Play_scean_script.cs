@@ -10,7 +10,7 @@ public class Play_scean_script : MonoBehaviour {
 	void Start () 
 	{
 		// The screen stays awake while driving.
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Time.timeScale = 1; 
 		back_button = false;
 		NosTankHud.barDisplay = PlayerPrefs.GetFloat ("barDisplay",0);
@@ -67,12 +67,12 @@ public class Play_scean_script : MonoBehaviour {
 		if (tuto == 0) {
 			GUI.DrawTexture (new Rect (0, 0, Screen.width,Screen.height), t_bg);
 			GameObject.Find("create_other_car").GetComponent<create_car>().enabled=false;
-			StartCoroutine (MyMethod());
+			StartCoroutine (end_tutorial());
 		} else {
 			GameObject.Find("create_other_car").GetComponent<create_car>().enabled=true;
 		}
 	}
-	IEnumerator MyMethod ()
+	IEnumerator end_tutorial ()
 	{
 		yield return new WaitForSeconds (3);
 		GameObject.Find("create_other_car").GetComponent<create_car>().enabled=true;

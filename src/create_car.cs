@@ -27,11 +27,11 @@ public class create_car : MonoBehaviour {
 	}
 
 	void SpawnObject() {
-		StartCoroutine(MyMethod());
+		StartCoroutine(spawn_loop());
 
 	}
 
-	IEnumerator MyMethod() {
+	IEnumerator spawn_loop() {
 
 
 

@@ -25,11 +25,11 @@ public class go_finish_scean : MonoBehaviour {
 				}
 		// one_time_fade makes the coroutine start only once, although Update keeps running.
 		if (Tork.stop && carcontroll.currentspeed <= 0.0f  && one_time_fade ) {
-			StartCoroutine(MyMethod());
+			StartCoroutine(fade_to_finish());
 			one_time_fade = false;
 		}
 	}
-	IEnumerator MyMethod() {
+	IEnumerator fade_to_finish() {
 		yield return new WaitForSeconds (2);
 		initiate.Fade (scene, Color.white, 0.5f);
 
