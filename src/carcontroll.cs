@@ -25,14 +25,14 @@ public class carcontroll : MonoBehaviour {
 	public int[] gearRatio;
 	public Texture2D speed_meter;
 	public Texture2D speed_point;
-	private Vector2 guiVctr2;
+	private Vector2 needle_pivot;
 	public static int point;
 	public static bool touch_true;
 	private float MySidewayFriction;
 	private float MyForwordFriction;
 	private float SlipSidewayFriction;
 	private float SlipForwordFriction;
-	private int random;
+	private int crash_spin;
 	public static AudioSource nos_source;
 	public AudioClip nos_sound;
 	public static AudioSource eng_source;
@@ -49,7 +49,7 @@ public class carcontroll : MonoBehaviour {
 		touch_true = false;
 		// Picks one of five crash spin styles; Random.Range with ints excludes the upper bound, so
 		// values are 1 to 5.
-		random = Random.Range(1, 6);
+		crash_spin = Random.Range(1, 6);
 		finish_menu.trav = 0;
 		SetVealu ();
 		
@@ -157,7 +157,7 @@ public class carcontroll : MonoBehaviour {
 		// Crash: body is rotated by an amount that grows with speed, and drive is cut with brakes
 		// applied on the rear wheels.
 		if (Tork.stop) {
-			switch (random) {
+			switch (crash_spin) {
 			case 1 :
 				gameObject.transform.Rotate(Vector3.right*currentspeed *2* Time.deltaTime);
 				break;
@@ -245,21 +245,21 @@ public class carcontroll : MonoBehaviour {
 
 	void SetRearSlip(float currentForwardFriction, float currentSidewayFriction)
 	{
-		WheelFrictionCurve tempForwardCurve = wheel_rr.forwardFriction;
-		tempForwardCurve.stiffness =currentForwardFriction;
-		wheel_rr.forwardFriction = tempForwardCurve;
+		WheelFrictionCurve rrForwardCurve = wheel_rr.forwardFriction;
+		rrForwardCurve.stiffness =currentForwardFriction;
+		wheel_rr.forwardFriction = rrForwardCurve;
 		
-		WheelFrictionCurve tempForwardCurve1 =wheel_rl.forwardFriction;
-		tempForwardCurve1.stiffness = currentForwardFriction;
-		wheel_rl.forwardFriction = tempForwardCurve1;
+		WheelFrictionCurve rlForwardCurve =wheel_rl.forwardFriction;
+		rlForwardCurve.stiffness = currentForwardFriction;
+		wheel_rl.forwardFriction = rlForwardCurve;
 		
-		WheelFrictionCurve tempSidewayCurve = wheel_rr.sidewaysFriction;
-		tempSidewayCurve.stiffness = currentSidewayFriction;
-		wheel_rr.sidewaysFriction = tempSidewayCurve;
+		WheelFrictionCurve rrSidewayCurve = wheel_rr.sidewaysFriction;
+		rrSidewayCurve.stiffness = currentSidewayFriction;
+		wheel_rr.sidewaysFriction = rrSidewayCurve;
 		
-		WheelFrictionCurve tempSidewayCurve1 = wheel_rl.sidewaysFriction;
-		tempSidewayCurve1.stiffness = currentSidewayFriction;
-		wheel_rl.sidewaysFriction = tempSidewayCurve1;
+		WheelFrictionCurve rlSidewayCurve = wheel_rl.sidewaysFriction;
+		rlSidewayCurve.stiffness = currentSidewayFriction;
+		wheel_rl.sidewaysFriction = rlSidewayCurve;
 		
 	}
 
@@ -275,30 +275,28 @@ public class carcontroll : MonoBehaviour {
 				{
 					GUI.depth = 5;
 
-			Rect speed_p = new Rect (Screen.width - Screen.width / 4,
+			Rect speed_meter_rect = new Rect (Screen.width - Screen.width / 4,
                                      Screen.height - Screen.width / 4,
                                      Screen.width / 4,
                                      Screen.width / 4);
 
-			GUI.DrawTexture(speed_p, speed_meter);
+			GUI.DrawTexture(speed_meter_rect, speed_meter);
 
 			float speed_arrow;
 
-			float actual_speed = (currentspeed / 60);
-
 			// Needle angle; the Lerp factor is speed / 60, so the angle depends on speed alone.
-			speed_arrow = Mathf.Lerp(0.0f, currentspeed/1.28f, (actual_speed));
+			speed_arrow = Mathf.Lerp(0.0f, currentspeed/1.28f, currentspeed / 60);
 
-			guiVctr2 = new Vector2(Screen.width - Screen.width / 4f / 2f, Screen.height - Screen.width / 5.4f / 2.12f);
+			needle_pivot = new Vector2(Screen.width - Screen.width / 4f / 2f, Screen.height - Screen.width / 5.4f / 2.12f);
 
-			GUIUtility.RotateAroundPivot( speed_arrow, guiVctr2);
+			GUIUtility.RotateAroundPivot( speed_arrow, needle_pivot);
 
-			Rect speed_p1 = new Rect (Screen.width - Screen.width / 4,
+			Rect speed_point_rect = new Rect (Screen.width - Screen.width / 4,
 			                          (Screen.height - Screen.width / 4.7f),
 			                          (Screen.width / 4),
 			                           (Screen.width / 4));
 
-			GUI.DrawTexture(speed_p1, speed_point);
+			GUI.DrawTexture(speed_point_rect, speed_point);
 				}
 	}
 
