@@ -21,26 +21,26 @@ public class Point_count : MonoBehaviour {
 		GUI.BeginGroup (new Rect (0 , Screen.height - Screen.width / 8 , Screen.width/8, Screen.width/8));
 		Rect optionRect = new Rect (0, 0, Screen.width / 8, Screen.width / 8);
 		GUI.DrawTexture (optionRect, option);
-		GUIStyle font_size = new GUIStyle(GUI.skin.GetStyle("label"));
-		font_size.fontSize = Screen.width / 20;
-		font_size.normal.textColor = Color.white;
+		GUIStyle font_point = new GUIStyle(GUI.skin.GetStyle("label"));
+		font_point.fontSize = Screen.width / 20;
+		font_point.normal.textColor = Color.white;
 		//Font pos
 		if (carcontroll.point >= 10 && carcontroll.point <= 99) {
-			GUI.Label(new Rect(Screen.width / 27f  , Screen.width / 35f, font_w_h,  font_w_h), ""+carcontroll.point, font_size);
+			GUI.Label(new Rect(Screen.width / 27f  , Screen.width / 35f, font_w_h,  font_w_h), ""+carcontroll.point, font_point);
 		}
 		if (carcontroll.point >= 100 && carcontroll.point <= 999) {
-			GUI.Label(new Rect(Screen.width / 40  , Screen.width / 35f, font_w_h,  font_w_h), ""+carcontroll.point, font_size);
+			GUI.Label(new Rect(Screen.width / 40  , Screen.width / 35f, font_w_h,  font_w_h), ""+carcontroll.point, font_point);
 		}
 		if (carcontroll.point >= 1000 && carcontroll.point <= 9999) {
-			font_size.fontSize = Screen.width / 22;
-			GUI.Label(new Rect(Screen.width / 70  , Screen.width / 35f, font_w_h,  font_w_h), ""+carcontroll.point, font_size);
+			font_point.fontSize = Screen.width / 22;
+			GUI.Label(new Rect(Screen.width / 70  , Screen.width / 35f, font_w_h,  font_w_h), ""+carcontroll.point, font_point);
 		}
 		if (carcontroll.point >= 10000) {
-			font_size.fontSize = Screen.width / 26;
-			GUI.Label(new Rect(Screen.width / 90  , Screen.width / 30f, font_w_h,  font_w_h), ""+carcontroll.point, font_size);
+			font_point.fontSize = Screen.width / 26;
+			GUI.Label(new Rect(Screen.width / 90  , Screen.width / 30f, font_w_h,  font_w_h), ""+carcontroll.point, font_point);
 		}
 		if (carcontroll.point <= 9) {
-			GUI.Label(new Rect(Screen.width / 20f  , Screen.width / 35f, font_w_h,  font_w_h), ""+carcontroll.point, font_size);
+			GUI.Label(new Rect(Screen.width / 20f  , Screen.width / 35f, font_w_h,  font_w_h), ""+carcontroll.point, font_point);
 		}
 		GUI.EndGroup ();
 	}

@@ -77,11 +77,11 @@ public class car_select_scean_script : MonoBehaviour {
 	{
 		// The money box is sized from width alone: at 1200 px it is 300 wide and about 99 tall.
 		GUI.BeginGroup (new Rect (0 , Screen.width/4/2.1f ,Screen.width/4, (Screen.width/4)/3.018f));    
-		GUIStyle font_select_car2 = new GUIStyle(GUI.skin.GetStyle("label"));
-		font_select_car2.fontSize = Screen.width/30;
-		font_select_car2.normal.textColor = font_color;
-		font_select_car2.fontStyle = FontStyle.Bold;
-		GUI.Label(new Rect(0, 0, Screen.width, Screen.height), "  $ " + t_money, font_select_car2);	
+		GUIStyle font_money = new GUIStyle(GUI.skin.GetStyle("label"));
+		font_money.fontSize = Screen.width/30;
+		font_money.normal.textColor = font_color;
+		font_money.fontStyle = FontStyle.Bold;
+		GUI.Label(new Rect(0, 0, Screen.width, Screen.height), "  $ " + t_money, font_money);	
 
 		GUI.EndGroup ();
 

@@ -23,11 +23,11 @@ public class next_pr : MonoBehaviour
 		
 				if (GUI.Button (nRect, string.Empty, new GUIStyle ()))
 				{
-					nx ();
+					next_car ();
 				} 
 				if (GUI.Button (pRect, string.Empty, new GUIStyle ()))
 				{
-					pr ();
+					previous_car ();
 				}
 				if (GUI.Button (backRect, string.Empty, new GUIStyle ()))
 				{
@@ -41,9 +41,9 @@ public class next_pr : MonoBehaviour
 				car_select_scean_script.car_select_count = PlayerPrefs.GetInt ("car_select_count", 1);
 		}
 
-		void nx ()
+		void next_car ()
 		{
-				// The index wraps around: 5 goes to 1 here, and 1 goes to 5 in pr.
+				// The index wraps around: 5 goes to 1 here, and 1 goes to 5 in previous_car.
 				if (car_select_scean_script.car_select_count < 5) {
 						car_select_scean_script.car_select_count += 1;
 				} else {
@@ -52,7 +52,7 @@ public class next_pr : MonoBehaviour
 
 		}
 
-		void pr ()
+		void previous_car ()
 		{
 				if (car_select_scean_script.car_select_count > 1) {
 						car_select_scean_script.car_select_count -= 1;

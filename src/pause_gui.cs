@@ -32,27 +32,27 @@ public class pause_gui : MonoBehaviour {
 		GUI.depth=3;
 		// Buttons are half the screen wide and centred; height is width/12. Each row sits
 		// Screen.height/6.5 below the previous one.
-		Rect rect1 = new Rect (Screen.width/2 - Screen.width/2/2, Screen.height/4, Screen.width/2, Screen.width/2/6);
-		GUI.DrawTexture (rect1, resume);
-		Rect rect2 = new Rect (Screen.width/2 - Screen.width/2/2, (Screen.height/6.5F) + Screen.height/4, Screen.width/2, Screen.width/2/6);
-		GUI.DrawTexture (rect2, restart);
-		Rect rect3 = new Rect (Screen.width/2 - Screen.width/2/2, (Screen.height/6.5F) + Screen.height/4+(Screen.height/6.5F), Screen.width/2, Screen.width/2/6);
-		GUI.DrawTexture (rect3, go_menu);
+		Rect resumeRect = new Rect (Screen.width/2 - Screen.width/2/2, Screen.height/4, Screen.width/2, Screen.width/2/6);
+		GUI.DrawTexture (resumeRect, resume);
+		Rect restartRect = new Rect (Screen.width/2 - Screen.width/2/2, (Screen.height/6.5F) + Screen.height/4, Screen.width/2, Screen.width/2/6);
+		GUI.DrawTexture (restartRect, restart);
+		Rect menuRect = new Rect (Screen.width/2 - Screen.width/2/2, (Screen.height/6.5F) + Screen.height/4+(Screen.height/6.5F), Screen.width/2, Screen.width/2/6);
+		GUI.DrawTexture (menuRect, go_menu);
 
 
 		
 		// Invisible buttons over the drawn textures, since an empty GUIStyle draws nothing.
-		if (GUI.Button (rect1,  string.Empty, new GUIStyle()))
+		if (GUI.Button (resumeRect,  string.Empty, new GUIStyle()))
 		{
 			resume_f();
 		}
 		
-		if (GUI.Button (rect2,  string.Empty, new GUIStyle()))
+		if (GUI.Button (restartRect,  string.Empty, new GUIStyle()))
 		{
 			Play_scean_script.restart_f();
 		}
 		
-		if (GUI.Button (rect3,  string.Empty, new GUIStyle()))
+		if (GUI.Button (menuRect,  string.Empty, new GUIStyle()))
 		{
 			Play_scean_script.go_menu_f();
 		}
